@@ -43,13 +43,19 @@ namespace ALADIN.Tests
         public void CorrectDisplaySettingsRescalesFontsTo96Dpi()
         {
             var form = new Form { Font = new Font(FontFamily.GenericSansSerif, 8.25f) };
-            var label = new Label { Font = new Font(FontFamily.GenericSansSerif, 12f, FontStyle.Bold) };
+            var label = new Label { Font = new Font(FontFamily.GenericSerif, 12f, FontStyle.Bold) };
+            var panel = new Panel { Font = new Font(FontFamily.GenericSansSerif, 12f) };
+            var inner = new Label();
+            panel.Controls.Add(inner);
             form.Controls.Add(label);
+            form.Controls.Add(panel);
 
             new DisplayCorrection().CorrectDisplaySettings(form.Controls, form);
 
             Assert.Equal(9.6f, label.Font.Size, 3);
             Assert.True(label.Font.Bold);
+            Assert.Equal(FontFamily.GenericSerif.Name, label.Font.Name);
+            Assert.Equal(9.6f, inner.Font.Size, 3);
             Assert.Equal(7f, form.Font.Size);
             Assert.Equal(ImageLayout.Stretch, label.BackgroundImageLayout);
         }

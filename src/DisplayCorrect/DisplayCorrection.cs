@@ -67,9 +67,12 @@ namespace ALADIN.DisplayCorrect
             DPIy = DPIY();
 
             List<Control> AllControls = AllControlsOnAForm(Controls);
+            // Each control's font as it was before any change, so a font inherited from a rescaled
+            // parent is not scaled twice.
+            List<Font> fonts = AllControls.ConvertAll(c => c.Font);
             // The window's own font drops by one point and is truncated to whole points, e.g. 8.25
             // becomes 7.
-            Home.Font = new Font(Home.Font.SystemFontName, (int)(Home.Font.Size - 1), Home.Font.Style);
+            Home.Font = new Font(Home.Font.FontFamily, (int)(Home.Font.Size - 1), Home.Font.Style);
             for (int i = 0; i<AllControls.Count; i++)
             {
                 Control current = AllControls[i];
@@ -79,10 +82,10 @@ namespace ALADIN.DisplayCorrect
                 {
                     // Rescales each font from the current DPI to 96 DPI, e.g. 12 pt at 120 DPI
                     // gives 12 * 96 / 120 = 9.6 pt; results under 7 pt are held at 7 pt.
-                    if (current.Font.Size * 96 / (float)DPIx >= 7f)
-                        current.Font = new Font(current.Font.SystemFontName, current.Font.Size * 96 / (float)DPIx, current.Font.Style);
+                    if (fonts[i].Size * 96 / (float)DPIx >= 7f)
+                        current.Font = new Font(fonts[i].FontFamily, fonts[i].Size * 96 / (float)DPIx, fonts[i].Style);
                     else
-                        current.Font = new Font(current.Font.SystemFontName, 7f, current.Font.Style);
+                        current.Font = new Font(fonts[i].FontFamily, 7f, fonts[i].Style);
 
                     current.BackgroundImageLayout = ImageLayout.Stretch;
                 }
