@@ -44,7 +44,7 @@ namespace ALADIN.DisplayCorrect
             IntPtr hDc = CreateDC("DISPLAY", null, null, IntPtr.Zero);
             try
             {
-                return Convert.ToInt32(GetDeviceCaps(hDc, logPixelOrientation));
+                return GetDeviceCaps(hDc, logPixelOrientation);
             }
             finally
             {
@@ -82,8 +82,8 @@ namespace ALADIN.DisplayCorrect
                 {
                     // Rescales each font from the current DPI to 96 DPI, e.g. 12 pt at 120 DPI
                     // gives 12 * 96 / 120 = 9.6 pt; results under 7 pt are held at 7 pt.
-                    if (fonts[i].Size * 96 / (float)DPIx >= 7f)
-                        current.Font = new Font(fonts[i].FontFamily, fonts[i].Size * 96 / (float)DPIx, fonts[i].Style);
+                    if (fonts[i].Size * 96 / DPIx >= 7f)
+                        current.Font = new Font(fonts[i].FontFamily, fonts[i].Size * 96 / DPIx, fonts[i].Style);
                     else
                         current.Font = new Font(fonts[i].FontFamily, 7f, fonts[i].Style);
 
