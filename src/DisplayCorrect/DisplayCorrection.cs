@@ -99,11 +99,11 @@ namespace ALADIN.DisplayCorrect
         public List<Control> AllControlsOnAForm(Control.ControlCollection Controls)
         {
             List<Control> myControls = new List<Control>();
-            foreach (Control al in Controls)
+            foreach (Control control in Controls)
             {
-                myControls.Add(al);
-                if (al.Controls.Count > 0)
-                    EnumerateAllControlsInAContainerControl(al, myControls);
+                myControls.Add(control);
+                if (control.Controls.Count > 0)
+                    EnumerateAllControlsInAContainerControl(control, myControls);
             }
             return myControls;
         }
